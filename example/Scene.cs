@@ -31,6 +31,7 @@ public static class Scene {
         scoreControl.hsController = hsController;
         scoreControl.dotChooser = dotChooser;
         scoreControl.NameInputPanel = new GameObject("NameInputPanel");
+        scoreControl.NameInputPanel.SetActive(false);
         scoreControl.NameInputField = scoreControl.NameInputPanel.AddComponent<InputField>();
         foreach (FieldInfo field in typeof(script_scoreControl).GetFields().Where(f => f.FieldType == typeof(Text)))
             field.SetValue(scoreControl, new GameObject(field.Name).AddComponent<Text>());

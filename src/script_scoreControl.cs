@@ -292,6 +292,7 @@ public class script_scoreControl : MonoBehaviour {
             float saveScore = (float)Math.Round(score, 2);
             Debug.Log("temp 2 " + bestScore);
             PlayerPrefs.SetFloat("bestScore", saveScore);
+            bestScore = saveScore;
             Debug.Log("setting bestscore");
 
             bestScoreWasSet = true; ;
