@@ -50,7 +50,7 @@ public class script_socialShare : MonoBehaviour {
             FB.Feed(toId: "",
                 link: linkDotsEater,
                 linkName: "I scored " +  shareScore.ToString() + " at Dots Eater!",
-                linkCaption: "My Best Score is : " + PlayerPrefs.GetInt("highScore"), 
+                linkCaption: "My Best Score is : " + PlayerPrefs.GetFloat("bestScore"), 
                 linkDescription: "Can you beat my Dots Eater score?",
                 picture: "http://game.example/img/icon.png", 
                 mediaSource: "", 
