@@ -42,6 +42,13 @@ public static class Scene {
         return game;
     }
 
+    // Runs frames for that many seconds of play, 60 a second.
+    public static void Wait(float seconds)
+    {
+        for (int frame = 0; frame < seconds * 60; frame++)
+            EngineLoop.RunFrame();
+    }
+
     public static void Main()
     {
         HighScoreServer server = new HighScoreServer();
@@ -50,10 +57,11 @@ public static class Scene {
         while ((line = Console.ReadLine()) != null) {
             string[] words = line.Trim().Split(' ', 2);
             Type script = typeof(script_scoreControl).Assembly.GetType(words[0]);
+            UnityEngine.Object component = script == null ? null : UnityEngine.Object.FindObjectOfType(script);
+            MethodInfo method = component == null || words.Length < 2 ? null : script.GetMethod(words[1], BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
             float seconds;
             if (words[0] == "wait" && words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
-                for (int frame = 0; frame < seconds * 60; frame++)
-                    EngineLoop.RunFrame();
+                Wait(seconds);
             else if (words[0] == "type" && words.Length == 2)
                 ((InputField)UnityEngine.Object.FindObjectOfType(typeof(InputField))).text = words[1];
             else if (words[0] == "show")
@@ -65,8 +73,8 @@ public static class Scene {
                 }
             else if (words[0] == "reload")
                 Load(server.address);
-            else if (script != null && words.Length == 2 && UnityEngine.Object.FindObjectOfType(script) != null && script.GetMethod(words[1]) != null)
-                script.GetMethod(words[1]).Invoke(UnityEngine.Object.FindObjectOfType(script), null);
+            else if (method != null)
+                method.Invoke(component, null);
             else
                 Console.WriteLine("unknown action, or no such script or method in the scene: " + line);
         }

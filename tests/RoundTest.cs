@@ -40,17 +40,17 @@ public class RoundTest : SceneTest {
     public void ScoreGrowsEachTickAndEatingRaisesTheMultiplierButNotWhileShakingOrFrozen()
     {
         Load();
-        Wait(4.75f);
+        Scene.Wait(4.75f);
         Assert.Equal(0.02f + 0.04f, Score.score, 4);
         Score.addMultiplayer();
         Assert.Equal("x1.03", Score.multiplayerTxt.text);
         Assert.Equal(1, Count("plays eatSound"));
 
         Camera.main.GetComponent<script_CameraFollow>().isShaking = true;
-        Wait(1f);
+        Scene.Wait(1f);
         Camera.main.GetComponent<script_CameraFollow>().isShaking = false;
         Time.timeScale = 0f;
-        Wait(1f);
+        Scene.Wait(1f);
         Assert.Equal(0.06f, Score.score, 4);
     }
 
@@ -87,7 +87,7 @@ public class RoundTest : SceneTest {
     public void AdWaitIsStoredThenEveryThirdStartTriesAnAdAndRestartsTheCount()
     {
         Load();
-        Wait(17f);
+        Scene.Wait(17f);
         Assert.Equal(1, PlayerPrefs.GetInt("ad20sCheck"));
 
         Advertisement.adLoaded = false;
@@ -110,7 +110,7 @@ public class RoundTest : SceneTest {
         PlayerPrefs.SetString("name", "Poster");
         PlayerPrefs.SetFloat("score", 2.95f);
         Load();
-        Wait(0.1f);
+        Scene.Wait(0.1f);
         Assert.Contains("Poster 2.95", server.table);
     }
 
@@ -120,12 +120,12 @@ public class RoundTest : SceneTest {
         PlayerPrefs.SetString("name", "Quiet");
         PlayerPrefs.SetFloat("score", 2.9f);
         Load();
-        Wait(0.1f);
+        Scene.Wait(0.1f);
         Assert.DoesNotContain(server.table, row => row.StartsWith("Quiet"));
 
         PlayerPrefs.SetFloat("score", 2.95f);
         Load("http://127.0.0.1:1/");
-        Wait(4.75f);
+        Scene.Wait(4.75f);
         Assert.Equal(1, Count("There was an error posting the high score"));
         Assert.True(Score.score > 0f);
     }

@@ -28,12 +28,6 @@ public abstract class SceneTest {
         game = Scene.Load(highScoreAddress ?? server.address);
     }
 
-    protected void Wait(float seconds)
-    {
-        for (int frame = 0; frame < seconds * 60; frame++)
-            EngineLoop.RunFrame();
-    }
-
     protected int Count(string text)
     {
         return output.ToString().Split(text).Length - 1;

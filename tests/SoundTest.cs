@@ -16,7 +16,7 @@ public class SoundTest : SceneTest {
         Assert.Equal(1, Count("plays eatSound"));
         Assert.Equal(0, Count("plays selectSound"));
 
-        Wait(0.5f);
+        Scene.Wait(0.5f);
         sound.playMenuTap();
         sound.playUnlock();
         Assert.Equal(1, Count("plays menuTapSound"));
