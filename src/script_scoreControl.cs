@@ -36,6 +36,7 @@ public class script_scoreControl : MonoBehaviour {
     public Text inGameHighScoretxt;
 
     public int coinsGained;
+    public float roundScore;
     public int countStarted;
     public script_dotChooser dotChooser;
     public Text multiplierTxt;
@@ -61,11 +62,15 @@ public class script_scoreControl : MonoBehaviour {
 
         countStarted = 0;
 
-        // Each Start pays out the last saved round score as coins, rounded to the nearest whole
-        // number. For example, a score of 12.6 adds 13 coins. The score key is read again at 67,
-        // so these two lines must stay together.
-        PlayerPrefs.SetInt("coins", Mathf.RoundToInt(PlayerPrefs.GetFloat("score")) + PlayerPrefs.GetInt("coins"));
-        coinsGained = Mathf.RoundToInt(PlayerPrefs.GetFloat("score"));
+        // Only the first Start after saveBestScore takes the saved round score, so a reload or
+        // relaunch without a new round pays, shows and posts nothing again.
+        roundScore = PlayerPrefs.GetInt("scorePaid") == 0 ? PlayerPrefs.GetFloat("score") : 0;
+        PlayerPrefs.SetInt("scorePaid", 1);
+
+        // Pays out the round score as coins, rounded to the nearest whole number. For example, a
+        // score of 12.6 adds 13 coins.
+        PlayerPrefs.SetInt("coins", Mathf.RoundToInt(roundScore) + PlayerPrefs.GetInt("coins"));
+        coinsGained = Mathf.RoundToInt(roundScore);
         coinsTxt.text = "";       
 
         if (PlayerPrefs.HasKey("name"))
@@ -78,7 +83,7 @@ public class script_scoreControl : MonoBehaviour {
         }
 
         // Shows the game-over summary. Time stays frozen until saveName sets timeScale back to 1.
-        if (PlayerPrefs.GetFloat("score") > 3 || PlayerPrefs.GetInt("restartNo") == 1)
+        if (roundScore > 3 || PlayerPrefs.GetInt("restartNo") == 1)
         {
             Debug.Log("restartNo : " + PlayerPrefs.GetInt("restartNo"));
             // ----->>>> GameOver <<<---------
@@ -90,8 +95,8 @@ public class script_scoreControl : MonoBehaviour {
             else { 
                 youScoredTxt.text = "Eat Em All";
 
-                if (PlayerPrefs.GetFloat("score") > 3)
-                    youScoredTxt.text = "Your Score: \n" + PlayerPrefs.GetFloat("score") + " \nCoins Earned: \n" + Mathf.RoundToInt(PlayerPrefs.GetFloat("score"));
+                if (roundScore > 3)
+                    youScoredTxt.text = "Your Score: \n" + roundScore + " \nCoins Earned: \n" + Mathf.RoundToInt(roundScore);
             }
             bestScoreWasSet = false;
             NameInputPanel.SetActive(true);
@@ -217,7 +222,7 @@ public class script_scoreControl : MonoBehaviour {
 
             if (adTimer <= waitFor)
             {
-                adTimer += Time.fixedDeltaTime;
+                adTimer += Time.deltaTime;
             }
             else
             {
@@ -281,6 +286,7 @@ public class script_scoreControl : MonoBehaviour {
         float timepScore = (float)Math.Round(score, 2);
 
         PlayerPrefs.SetFloat("score", timepScore);
+        PlayerPrefs.SetInt("scorePaid", 0);
 
         Debug.Log("temp 1 " + timepScore);
 
@@ -355,7 +361,7 @@ public class script_scoreControl : MonoBehaviour {
 
         // The threshold here is 2.9 while the summary in Start uses 3, so a score in (2.9, 3] is
         // posted without a summary.
-        if (PlayerPrefs.GetFloat("score") > 2.9f)
+        if (roundScore > 2.9f)
             hsController.dodajDane();
     }
 

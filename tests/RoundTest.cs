@@ -78,16 +78,22 @@ public class RoundTest : SceneTest {
         Assert.False(Score.NameInputPanel.activeSelf);
         Assert.Equal(1f, Time.timeScale);
 
+        Score.score = 4f;
+        Score.useRestart();
         Load();
-        Assert.StartsWith("Your Score: \n12.6", Score.youScoredTxt.text);
-        Assert.Equal("Total Coins: 26", Score.coinsTxt.text);
+        Assert.StartsWith("Your Score: \n4", Score.youScoredTxt.text);
+        Assert.Equal("Total Coins: 17", Score.coinsTxt.text);
+
+        Load();
+        Assert.Equal("Eat Em All", Score.youScoredTxt.text);
+        Assert.Equal(17, PlayerPrefs.GetInt("coins"));
     }
 
     [Fact]
     public void AdWaitIsStoredThenEveryThirdStartTriesAnAdAndRestartsTheCount()
     {
         Load();
-        Scene.Wait(17f);
+        Scene.Wait(20.5f);
         Assert.Equal(1, PlayerPrefs.GetInt("ad20sCheck"));
 
         Advertisement.adLoaded = false;
@@ -111,7 +117,9 @@ public class RoundTest : SceneTest {
         PlayerPrefs.SetFloat("score", 2.95f);
         Load();
         Scene.Wait(0.1f);
-        Assert.Contains("Poster 2.95", server.table);
+        Load();
+        Scene.Wait(0.1f);
+        Assert.Single(server.table, row => row == "Poster 2.95");
     }
 
     [Fact]
@@ -123,7 +131,8 @@ public class RoundTest : SceneTest {
         Scene.Wait(0.1f);
         Assert.DoesNotContain(server.table, row => row.StartsWith("Quiet"));
 
-        PlayerPrefs.SetFloat("score", 2.95f);
+        Score.score = 2.95f;
+        Score.useRestart();
         Load("http://127.0.0.1:1/");
         Scene.Wait(4.75f);
         Assert.Equal(1, Count("There was an error posting the high score"));
