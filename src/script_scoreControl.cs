@@ -283,12 +283,12 @@ public class script_scoreControl : MonoBehaviour {
 
         Debug.Log("saveBestScore initiated");
 
-        float timepScore = (float)Math.Round(score, 2);
+        float roundedScore = (float)Math.Round(score, 2);
 
-        PlayerPrefs.SetFloat("score", timepScore);
+        PlayerPrefs.SetFloat("score", roundedScore);
         PlayerPrefs.SetInt("scorePaid", 0);
 
-        Debug.Log("temp 1 " + timepScore);
+        Debug.Log("temp 1 " + roundedScore);
 
         // Compares the unrounded score but stores the value rounded to 2 decimals.
         if (score > bestScore)
@@ -301,7 +301,7 @@ public class script_scoreControl : MonoBehaviour {
             bestScore = saveScore;
             Debug.Log("setting bestscore");
 
-            bestScoreWasSet = true; ;
+            bestScoreWasSet = true;
         }
     }
 
