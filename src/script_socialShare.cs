@@ -45,10 +45,8 @@ public class script_socialShare : MonoBehaviour {
         if (FB.IsLoggedIn)
         {
 
-            string linkDotsEater = this.shareLink;
-
             FB.Feed(toId: "",
-                link: linkDotsEater,
+                link: shareLink,
                 linkName: "I scored " +  shareScore.ToString() + " at Dots Eater!",
                 linkCaption: "My Best Score is : " + PlayerPrefs.GetFloat("bestScore"), 
                 linkDescription: "Can you beat my Dots Eater score?",
