@@ -184,8 +184,8 @@ public class script_scoreControl : MonoBehaviour {
         // scoring stops while the game-over panel has time frozen.
         InvokeRepeating("calcScore", 4, 0.5f);
 
-        // Every branch here assigns multiplayer, so this block, not the load at 153, sets the
-        // starting multiplier.
+        // Every branch here assigns multiplayer, so this block, not the "multiplayer" load above,
+        // sets the starting multiplier.
         if (PlayerPrefs.HasKey("multiplier"))
         {
             if (PlayerPrefs.HasKey("selectedDot"))
