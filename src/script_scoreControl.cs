@@ -295,10 +295,9 @@ public class script_scoreControl : MonoBehaviour {
         {
             Debug.Log("PlayerPrefs Best Score: " + PlayerPrefs.GetFloat("bestScore"));
 
-            float saveScore = (float)Math.Round(score, 2);
             Debug.Log("temp 2 " + bestScore);
-            PlayerPrefs.SetFloat("bestScore", saveScore);
-            bestScore = saveScore;
+            PlayerPrefs.SetFloat("bestScore", roundedScore);
+            bestScore = roundedScore;
             Debug.Log("setting bestscore");
 
             bestScoreWasSet = true;
